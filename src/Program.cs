@@ -36,10 +36,9 @@ namespace Read_QR_Code_Console
                 ByteArrayContent fileContent = new ByteArrayContent(streamContent.ReadAsByteArrayAsync().Result);
                 fileContent.Headers.ContentType = MediaTypeHeaderValue.Parse("multipart/form-data");
                 form.Add(fileContent, "file", Path.GetFileName(filePath));
-                // ToString on the response gives the status line and headers, not the body. Any
-                // HTTP status, including errors, comes back as a result; only thrown exceptions
+                // Any HTTP status, including errors, comes back as a result; only thrown exceptions
                 // reach the catch.
-                result = client.PostAsync(url, form).Result.ToString();
+                result = client.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
             }
             catch(Exception ex)
             {
