@@ -11,9 +11,16 @@ namespace Read_QR_Code_Console
         {
             Console.WriteLine("Please provide url for Upload!");
             string fileName = Console.ReadLine();
-            // An empty or malformed path throws here, outside PostFile's try block.
-            FileInfo f = new System.IO.FileInfo(fileName);
-            f.GetType();
+            try
+            {
+                FileInfo f = new System.IO.FileInfo(fileName);
+                f.GetType();
+            }
+            catch(ArgumentException ex)
+            {
+                Console.WriteLine(ex.Message);
+                return;
+            }
             string result = PostFile(fileName);
             Console.WriteLine(result);
         }
@@ -25,10 +32,10 @@ namespace Read_QR_Code_Console
             {
                 string url = "http://api.qrserver.com/v1/read-qr-code/";
 
-                var client = new HttpClient();
+                using var client = new HttpClient();
                 var form = new MultipartFormDataContent();
 
-                FileStream content = System.IO.File.OpenRead(filePath);
+                using FileStream content = System.IO.File.OpenRead(filePath);
 
                 //We need to convert as stream filed to send data based on content
                 StreamContent streamContent = new StreamContent(content);
@@ -42,9 +49,9 @@ namespace Read_QR_Code_Console
             }
             catch(Exception ex)
             {
-                // Failures surfaced through .Result arrive wrapped in AggregateException, so this
-                // message can be the generic wrapper text.
-                return ex.Message;
+                // Failures surfaced through .Result arrive wrapped in AggregateException; give the
+                // message of the failure itself.
+                return ex.GetBaseException().Message;
             }
             return result;
         }
