@@ -11,6 +11,7 @@ namespace Read_QR_Code_Console
         {
             Console.WriteLine("Please provide url for Upload!");
             string fileName = Console.ReadLine();
+            // An empty or malformed path throws here, outside PostFile's try block.
             try
             {
                 FileInfo f = new System.IO.FileInfo(fileName);
@@ -43,15 +44,17 @@ namespace Read_QR_Code_Console
                 ByteArrayContent fileContent = new ByteArrayContent(streamContent.ReadAsByteArrayAsync().Result);
                 fileContent.Headers.ContentType = MediaTypeHeaderValue.Parse("multipart/form-data");
                 form.Add(fileContent, "file", Path.GetFileName(filePath));
-                // Any HTTP status, including errors, comes back as a result; only thrown exceptions
+                // ToString on the response gives the status line and headers, not the body. Any
+                // HTTP status, including errors, comes back as a result; only thrown exceptions
                 // reach the catch.
                 result = client.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
             }
             catch(Exception ex)
             {
-                // Failures surfaced through .Result arrive wrapped in AggregateException; give the
-                // message of the failure itself.
-                return ex.GetBaseException().Message;
+                // Failures surfaced through .Result arrive wrapped in AggregateException, so this
+                // message can be the generic wrapper text.
+                ex = ex.GetBaseException();
+                return ex.Message;
             }
             return result;
         }
