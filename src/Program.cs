@@ -52,7 +52,7 @@ namespace Read_QR_Code_Console
             catch(Exception ex)
             {
                 // Failures surfaced through .Result arrive wrapped in AggregateException, so this
-                // message can be the generic wrapper text.
+                // message is taken from the innermost exception.
                 ex = ex.GetBaseException();
                 return ex.Message;
             }
